@@ -139,9 +139,9 @@ namespace Dashboard81.DashboardControls81
 			p1 = this.TransformPoint(x2, y2);
 
 			// draw the outside rectangle
-			g.FillRectangle( new HatchBrush( HatchStyle.BackwardDiagonal, Color.LightBlue, Color.White), p.X, p.Y, p1.X - p.X, p1.Y - p.Y );
+			using (HatchBrush brush = new HatchBrush( HatchStyle.BackwardDiagonal, Color.LightBlue, Color.White)) g.FillRectangle( brush, p.X, p.Y, p1.X - p.X, p1.Y - p.Y );
 
-            g.DrawRectangle(new System.Drawing.Pen(Color.Blue, 1), p.X, p.Y, (p1.X - p.X), (p1.Y - p.Y));
+            g.DrawRectangle(System.Drawing.Pens.Blue, p.X, p.Y, (p1.X - p.X), (p1.Y - p.Y));
 		}
 
 		enum LabelLocation
@@ -164,7 +164,7 @@ namespace Dashboard81.DashboardControls81
 			string s = x.ToString() + "," + y.ToString();
 
 			// The offset of 3 is half the marker size, so the marker is centred on the point.
-			g.FillRectangle(new SolidBrush(c), p.X - 3, p.Y - 3, 6, 6);
+			using (SolidBrush brush = new SolidBrush(c)) g.FillRectangle(brush, p.X - 3, p.Y - 3, 6, 6);
 			this.DrawString(x.ToString() + "," + y.ToString(), x, y, g, loc);
 		}
 
@@ -206,7 +206,7 @@ namespace Dashboard81.DashboardControls81
 					break;
 			}
 
-			g.DrawString( s, labelFont, new SolidBrush(System.Drawing.Color.Black), outputPoint);
+			g.DrawString( s, labelFont, System.Drawing.Brushes.Black, outputPoint);
 		}
 
 		/// <summary>
@@ -224,10 +224,10 @@ namespace Dashboard81.DashboardControls81
 			localHeight = 248;
 
 			// draw the big outside rectangle
-            g.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.Black, 1), 0, 0, localWidth, localHeight);
+            g.DrawRectangle(System.Drawing.Pens.Black, 0, 0, localWidth, localHeight);
 
 			// draw the inside rectangle
-            g.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.Black, 1), 91, 62, 152, 120);
+            g.DrawRectangle(System.Drawing.Pens.Black, 91, 62, 152, 120);
 
 			// annotate the corners, since we know their coordinates
 			this.DrawPoint(1, 1, System.Drawing.Color.Black, g, LabelLocation.Bottom);
@@ -244,6 +244,7 @@ namespace Dashboard81.DashboardControls81
 				// This fill is inset 5 pixels from the 91,62 inner rectangle on every side, so the
 				// frame line stays visible.
 				g.FillRectangle( brush, 96, 67, 142, 110 );
+				brush.Dispose();
 
 				// Camera point (76,50) maps to screen point (168,134), and the text is centred
 				// above it.
@@ -263,6 +264,7 @@ namespace Dashboard81.DashboardControls81
 				// draw the 3rd point
 				this.DrawPoint(x, y, System.Drawing.Color.Red, g, LabelLocation.Bottom);
 			}
+			g.Dispose();
 
 		}
 

@@ -97,15 +97,15 @@ namespace Dashboard81.DashboardControls81 {
             // 
             // draw the outside rectangle
             // 
-            g.FillRectangle(new HatchBrush(HatchStyle.BackwardDiagonal, Color.LightPink, Color.Black), p.X, p.Y, (p1.X - p.X), (p1.Y - p.Y));
-            g.DrawRectangle(new System.Drawing.Pen(Color.Blue, 1), p.X, p.Y, (p1.X - p.X), (p1.Y - p.Y));
+            using (HatchBrush brush = new HatchBrush(HatchStyle.BackwardDiagonal, Color.LightPink, Color.Black)) g.FillRectangle(brush, p.X, p.Y, (p1.X - p.X), (p1.Y - p.Y));
+            g.DrawRectangle(System.Drawing.Pens.Blue, p.X, p.Y, (p1.X - p.X), (p1.Y - p.Y));
         }
 
         private void DrawPoint(int x, int y, System.Drawing.Color c, Graphics g, LabelLocation loc) {
             System.Drawing.Point p = this.TransformPoint(x, y);
             string s = (x.ToString() + ",") + y.ToString();
             // The offset of 3 centres the 6x6 marker on the transformed point.
-            g.FillRectangle(new SolidBrush(c), (p.X - 3), (p.Y - 3), 6, 6);
+            using (SolidBrush brush = new SolidBrush(c)) g.FillRectangle(brush, (p.X - 3), (p.Y - 3), 6, 6);
             // The label shows the camera coordinates, not the screen position.
             this.DrawString((x.ToString() + ",") + y.ToString(), x, y, g, loc);
         }
@@ -134,7 +134,7 @@ namespace Dashboard81.DashboardControls81 {
                     outputPoint.Y = outputPoint.Y - (sSize.Height / 2);
                     break;
             }
-            g.DrawString(s, this.labelFont, new SolidBrush(System.Drawing.Color.Orange), outputPoint);
+            g.DrawString(s, this.labelFont, System.Drawing.Brushes.Orange, outputPoint);
         }
 
         /// <summary>
@@ -179,11 +179,11 @@ namespace Dashboard81.DashboardControls81 {
             // 
             // draw the big outside rectangle
             // 
-            g.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.Orange, 1), 0, 0, localWidth, localHeight);
+            g.DrawRectangle(System.Drawing.Pens.Orange, 0, 0, localWidth, localHeight);
             // 
             // draw the inside rectangle
             // 
-            g.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.Orange, 1), BORDER, BORDER, 239, HEIGHT);
+            g.DrawRectangle(System.Drawing.Pens.Orange, BORDER, BORDER, 239, HEIGHT);
             // 
             // annotate the corners, since we know their coordinates
             // 
@@ -197,19 +197,20 @@ namespace Dashboard81.DashboardControls81 {
                 // 
                 // fill the area
                 // 
-                g.FillRectangle(new SolidBrush(System.Drawing.Color.FromArgb(64, 41, 0)), (45 + 1), (BORDER + 1), 238, 158);
+                using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(64, 41, 0))) g.FillRectangle(brush, (45 + 1), (BORDER + 1), 238, 158);
                 // Camera point (119,69) maps to screen point (165,135), and the text is centred
                 // above it.
                 this.DrawString("TARGET NOT VISIBLE!", 119, (BORDER + 24), g, LabelLocation.Top);
             }
             else {
                 // The fill is drawn before the box and the points, so they appear on top of it.
-                g.FillRectangle(new SolidBrush(System.Drawing.Color.FromArgb(64, 41, 0)), (45 + 1), (BORDER + 1), 238, 158);
+                using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(64, 41, 0))) g.FillRectangle(brush, (45 + 1), (BORDER + 1), 238, 158);
                 this.DrawBoundingBox(g);
                 this.DrawPoint(this.x1, this.y1, System.Drawing.Color.OrangeRed, g, LabelLocation.Left);
                 this.DrawPoint(this.x2, this.y2, System.Drawing.Color.OrangeRed, g, LabelLocation.Right);
                 this.DrawPoint(this.x, this.y, System.Drawing.Color.OrangeRed, g, LabelLocation.Bottom);
             }
+            g.Dispose();
         }
 
         /// <summary>

@@ -131,9 +131,9 @@ namespace Dashboard81.DashboardControls81
 			p1 = this.TransformPoint(x2, y2);
 
 			// draw the outside rectangle
-            g.FillRectangle(new HatchBrush(HatchStyle.BackwardDiagonal, Color.LightPink, Color.Black), p.X, p.Y, p1.X - p.X, p1.Y - p.Y);
+            using (HatchBrush brush = new HatchBrush(HatchStyle.BackwardDiagonal, Color.LightPink, Color.Black)) g.FillRectangle(brush, p.X, p.Y, p1.X - p.X, p1.Y - p.Y);
 
-            g.DrawRectangle(new System.Drawing.Pen(Color.Blue, 1), p.X, p.Y, (p1.X - p.X), (p1.Y - p.Y));
+            g.DrawRectangle(System.Drawing.Pens.Blue, p.X, p.Y, (p1.X - p.X), (p1.Y - p.Y));
 		}
 
 		enum LabelLocation
@@ -156,7 +156,7 @@ namespace Dashboard81.DashboardControls81
 
 			// The offset of 3 is half the 6-pixel marker, so the marker is centred on the
 			// transformed point.
-			g.FillRectangle(new SolidBrush(c), p.X - 3, p.Y - 3, 6, 6);
+			using (SolidBrush brush = new SolidBrush(c)) g.FillRectangle(brush, p.X - 3, p.Y - 3, 6, 6);
 			this.DrawString(x.ToString() + "," + y.ToString(), x, y, g, loc);
 		}
 
@@ -193,7 +193,7 @@ namespace Dashboard81.DashboardControls81
 					break;
 			}
 
-            g.DrawString(s, labelFont, new SolidBrush(System.Drawing.Color.Orange), outputPoint);
+            g.DrawString(s, labelFont, System.Drawing.Brushes.Orange, outputPoint);
 		}
 
 		/// <summary>
@@ -213,10 +213,10 @@ namespace Dashboard81.DashboardControls81
 			localHeight = 248;
 
 			// draw the big outside rectangle
-            g.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.Orange, 1), 0, 0, localWidth, localHeight);
+            g.DrawRectangle(System.Drawing.Pens.Orange, 0, 0, localWidth, localHeight);
 
 			// draw the inside rectangle
-            g.DrawRectangle(new System.Drawing.Pen(System.Drawing.Color.Orange, 1), 91, 62, 152, 120);
+            g.DrawRectangle(System.Drawing.Pens.Orange, 91, 62, 152, 120);
 
 			// annotate the corners, since we know their coordinates
 			this.DrawPoint(1, 1, System.Drawing.Color.Orange, g, LabelLocation.Bottom);
@@ -229,7 +229,7 @@ namespace Dashboard81.DashboardControls81
 			if ( (x == 0) && (y == 0) )
 			{
 				// fill the area
-                g.FillRectangle(new SolidBrush(System.Drawing.Color.FromArgb(64, 41, 00)), 92, 63, 151, 119);
+                using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(64, 41, 00))) g.FillRectangle(brush, 92, 63, 151, 119);
                 // Camera point (76,50) maps to screen point (168,134), and the text is centred
                 // above it in orange.
                 this.DrawString("TARGET NOT VISIBLE!", 76, 50, g, LabelLocation.Top);
@@ -237,7 +237,7 @@ namespace Dashboard81.DashboardControls81
 			else
 			{
                 // fill the area
-                g.FillRectangle(new SolidBrush(System.Drawing.Color.FromArgb(64, 41, 00)), 92, 63, 151, 119);
+                using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(64, 41, 00))) g.FillRectangle(brush, 92, 63, 151, 119);
                 // draw the bounding box
 				this.DrawBoundingBox(g);
 
@@ -250,6 +250,7 @@ namespace Dashboard81.DashboardControls81
 				// draw the 3rd point
 				this.DrawPoint(x, y, System.Drawing.Color.OrangeRed, g, LabelLocation.Bottom);
 			}
+			g.Dispose();
 
 		}
 

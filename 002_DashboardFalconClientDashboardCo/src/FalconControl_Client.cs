@@ -108,7 +108,7 @@ namespace Dashboard_FalconClient.DashboardControls_FalconClient
             string s = x.ToString() + "," + y.ToString();
 
             // The 6x6 square is centred on the point, 3 px each way.
-            g.FillRectangle(new SolidBrush(c), p.X - 3, p.Y - 3, 6, 6);
+            using (SolidBrush brush = new SolidBrush(c)) g.FillRectangle(brush, p.X - 3, p.Y - 3, 6, 6);
             this.DrawString(x.ToString() + "," + y.ToString(), x, y, g, loc);
         }
 
@@ -148,7 +148,7 @@ namespace Dashboard_FalconClient.DashboardControls_FalconClient
                     break;
             }
 
-            g.DrawString(s, labelFont, new SolidBrush(Color.Black), f);
+            g.DrawString(s, labelFont, Brushes.Black, f);
         }
 
         private void Handle_OnPaint(object sender, PaintEventArgs e)
@@ -181,10 +181,10 @@ namespace Dashboard_FalconClient.DashboardControls_FalconClient
             int width = 328;
             int height = 248;
 
-            g.DrawRectangle(new Pen(Color.Black), 0, 0, width, height);
+            g.DrawRectangle(Pens.Black, 0, 0, width, height);
             // The view frame spans x 91..243 and y 62..182, which matches the transformed corners
             // (152,120) and (1,1).
-            g.DrawRectangle(new Pen(Color.Black), 91, 62, 152, 120);
+            g.DrawRectangle(Pens.Black, 91, 62, 152, 120);
 
             // Marks the two corners of the camera range with labelled black dots so the frame
             // shows its scale.
@@ -222,6 +222,7 @@ namespace Dashboard_FalconClient.DashboardControls_FalconClient
                 // Shades a band 5 px inside the view frame (96..238 by 67..177) so the frame lines
                 // stay visible.
                 g.FillRectangle(b, 96, 67, 142, 110);
+                b.Dispose();
                 // Camera point (74,50) transforms to (170,134). With Top placement the text
                 // centres horizontally there and sits just above it.
                 this.DrawString("TARGETS NOT VISIBLE!", 74, 50, g, LabelLocation.Top);
@@ -244,6 +245,7 @@ namespace Dashboard_FalconClient.DashboardControls_FalconClient
                 if (b1X != 152 && b1Y != 120) DrawPoint(b1X, b1Y, Color.Blue, g, LabelLocation.Bottom);
                 if (p1X != 152 && p1Y != 120) DrawPoint(p1X, p1Y, Color.Purple, g, LabelLocation.Bottom);
             }
+            g.Dispose();
         }
 
         private System.Drawing.Point TransformPoint(int x, int y)
