@@ -165,7 +165,7 @@ namespace Dashboard81.DashboardControls81
 
 			// The offset of 3 is half the marker size, so the marker is centred on the point.
 			using (SolidBrush brush = new SolidBrush(c)) g.FillRectangle(brush, p.X - 3, p.Y - 3, 6, 6);
-			this.DrawString(x.ToString() + "," + y.ToString(), x, y, g, loc);
+			this.DrawString(s, x, y, g, loc);
 		}
 
 		/// <summary>

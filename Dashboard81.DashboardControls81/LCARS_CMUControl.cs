@@ -107,7 +107,7 @@ namespace Dashboard81.DashboardControls81 {
             // The offset of 3 centres the 6x6 marker on the transformed point.
             using (SolidBrush brush = new SolidBrush(c)) g.FillRectangle(brush, (p.X - 3), (p.Y - 3), 6, 6);
             // The label shows the camera coordinates, not the screen position.
-            this.DrawString((x.ToString() + ",") + y.ToString(), x, y, g, loc);
+            this.DrawString(s, x, y, g, loc);
         }
 
         private void DrawString(string s, int x, int y, Graphics g, LabelLocation loc) {

@@ -157,7 +157,7 @@ namespace Dashboard81.DashboardControls81
 			// The offset of 3 is half the 6-pixel marker, so the marker is centred on the
 			// transformed point.
 			using (SolidBrush brush = new SolidBrush(c)) g.FillRectangle(brush, p.X - 3, p.Y - 3, 6, 6);
-			this.DrawString(x.ToString() + "," + y.ToString(), x, y, g, loc);
+			this.DrawString(s, x, y, g, loc);
 		}
 
 		private void DrawString(string s, int x, int y, Graphics g, LabelLocation loc)

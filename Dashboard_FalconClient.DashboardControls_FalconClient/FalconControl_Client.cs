@@ -109,7 +109,7 @@ namespace Dashboard_FalconClient.DashboardControls_FalconClient
 
             // The 6x6 square is centred on the point, 3 px each way.
             using (SolidBrush brush = new SolidBrush(c)) g.FillRectangle(brush, p.X - 3, p.Y - 3, 6, 6);
-            this.DrawString(x.ToString() + "," + y.ToString(), x, y, g, loc);
+            this.DrawString(s, x, y, g, loc);
         }
 
         private void DrawString(string s, int x, int y, System.Drawing.Graphics g, LabelLocation loc)
