@@ -71,7 +71,7 @@ namespace Dashboard81.DashboardControls81 {
             // 
             // update the camera output
             // 
-            if (((((this.x != X) || (this.y != Y)) || (this.x1 != X1)) || (this.y1 != Y1)) || (this.x2 != X2) || (this.y2 != Y2)) {
+            if ((this.x != X) || (this.y != Y) || (this.x1 != X1) || (this.y1 != Y1) || (this.x2 != X2) || (this.y2 != Y2)) {
                 // The fields are set before the repaint because PaintControl reads them. Calls
                 // with six identical values skip the repaint entirely.
                 this.x = X;
@@ -103,7 +103,7 @@ namespace Dashboard81.DashboardControls81 {
 
         private void DrawPoint(int x, int y, System.Drawing.Color c, Graphics g, LabelLocation loc) {
             System.Drawing.Point p = this.TransformPoint(x, y);
-            string s = (x.ToString() + ",") + y.ToString();
+            string s = x.ToString() + "," + y.ToString();
             // The offset of 3 centres the 6x6 marker on the transformed point.
             using (SolidBrush brush = new SolidBrush(c)) g.FillRectangle(brush, (p.X - 3), (p.Y - 3), 6, 6);
             // The label shows the camera coordinates, not the screen position.
@@ -113,7 +113,7 @@ namespace Dashboard81.DashboardControls81 {
         private void DrawString(string s, int x, int y, Graphics g, LabelLocation loc) {
             System.Drawing.SizeF sSize = g.MeasureString(s, this.labelFont);
             System.Drawing.Point p = this.TransformPoint(x, y);
-            System.Drawing.PointF outputPoint = new System.Drawing.PointF(((float)(p.X)), ((float)(p.Y)));
+            System.Drawing.PointF outputPoint = new System.Drawing.PointF(p.X, p.Y);
             // Top and Bottom centre the text horizontally, and Left and Right centre it
             // vertically. The gap of 6 clears the 3-pixel half width of the marker.
             switch (loc) {
@@ -163,7 +163,7 @@ namespace Dashboard81.DashboardControls81 {
             // LCARS_CMUControl
             // 
             this.Name = "Camera Control";
-            this.Size = (new System.Drawing.Size(329, WIDTH));
+            this.Size = new System.Drawing.Size(329, WIDTH);
         }
 
         /// <summary>
@@ -197,14 +197,14 @@ namespace Dashboard81.DashboardControls81 {
                 // 
                 // fill the area
                 // 
-                using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(64, 41, 0))) g.FillRectangle(brush, (45 + 1), (BORDER + 1), 238, 158);
+                using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(64, 41, 0))) g.FillRectangle(brush, (BORDER + 1), (BORDER + 1), 238, 158);
                 // Camera point (119,69) maps to screen point (165,135), and the text is centred
                 // above it.
                 this.DrawString("TARGET NOT VISIBLE!", 119, (BORDER + 24), g, LabelLocation.Top);
             }
             else {
                 // The fill is drawn before the box and the points, so they appear on top of it.
-                using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(64, 41, 0))) g.FillRectangle(brush, (45 + 1), (BORDER + 1), 238, 158);
+                using (SolidBrush brush = new SolidBrush(System.Drawing.Color.FromArgb(64, 41, 0))) g.FillRectangle(brush, (BORDER + 1), (BORDER + 1), 238, 158);
                 this.DrawBoundingBox(g);
                 this.DrawPoint(this.x1, this.y1, System.Drawing.Color.OrangeRed, g, LabelLocation.Left);
                 this.DrawPoint(this.x2, this.y2, System.Drawing.Color.OrangeRed, g, LabelLocation.Right);
