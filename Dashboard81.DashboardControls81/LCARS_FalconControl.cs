@@ -116,7 +116,7 @@ namespace Dashboard81.DashboardControls81
 		private void InitializeComponent()
 		{
 			// 
-			// FalconControl
+			// LCARS_FalconControl
 			// 
 			this.Name = "Camera Control";
 			this.Size = new System.Drawing.Size(344, 272);
